@@ -16,6 +16,7 @@ public static class Host {
 	public static void Boot() {
 		Input.mousePosition = new Vector3(320, 480, 0);
 		Engine.Boot(new (string, Action)[] { ("SP_00", BuildMenu), ("SP_01", BuildGame), ("SP_02", BuildScore) });
+		Engine.Frame();
 	}
 
 	public static void Command(string line) {
@@ -30,6 +31,8 @@ public static class Host {
 			Input.down.Add(word[1]);
 		} else if (word[0] == "unkey") {
 			Input.held.Remove(word[1]);
+		} else if (word[0] == "click" && word[1] == "ad") {
+			ADBannerView.Tap();
 		} else if (word[0] == "show") {
 			Show();
 		} else if (target == null) {

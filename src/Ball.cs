@@ -89,9 +89,7 @@ public class Ball : MonoBehaviour {
 	public void  ApplyBallForce ( Collision collision  )
 	{
 
-        // This tests the ball's own tag, not the other object's, so it only zeroes batSpeed if the
-        // ball itself is tagged Wall.
-        if (collider.gameObject.tag=="Wall") {
+        if (collision.gameObject.tag=="Wall") {
 			GameX.batSpeed = 0;
 		}
 		//spin decay

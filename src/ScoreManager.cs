@@ -216,8 +216,7 @@ public class ScoreManager : MonoBehaviour {
     }
 	
 	/// <summary>
-	/// The robot is always set, even below 500; cup and sprite only show from 500 up. Thresholds
-	/// are exclusive, so 1999 already counts as silver.
+	/// The robot is always set, even below 500; cup and sprite only show from 500 up.
 	/// </summary>
 	public virtual void trophyCup ( int score  ){
     // bronze=500 , silver=2000,gold=5000, elite = 20,000   
@@ -225,13 +224,13 @@ public class ScoreManager : MonoBehaviour {
 		setRobot(RobotBronze);
 		
 		if (score > 499){
-			if (score < 1999){
+			if (score < 2000){
 				trophyName = BronzeCup;
 				// The bronze band uses the silver robot here, not RobotBronze.
 				setRobot(RobotSilver);
                 audio.PlayOneShot(trophyWin, 0.5f);
 			}
-			else if(score <4999){
+			else if(score <5000){
 				trophyName = SilverCup;
 				setRobot(RobotSilver);
                 audio.PlayOneShot(SilverTrophy, 0.5f);

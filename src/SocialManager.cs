@@ -19,7 +19,7 @@ public class SocialManager : MonoBehaviour {
 	
 	// Use this for initialization
 	public virtual void Start () {
-		
+		Social.localUser.Authenticate(ProcessAuthentication);
 	}
 	
 	/// <summary>
@@ -33,7 +33,11 @@ public class SocialManager : MonoBehaviour {
 			}
 	}
 	
-	public virtual void  submitScore (){}
+	public virtual void  submitScore (){
+		if (authorized) {
+			Social.ReportScore(PlayerPrefs.GetInt("HighScore"), "HighScore", success => onScoreSubmitted());
+		}
+	}
 	
 	public virtual void  onScoreSubmitted (){}
 	

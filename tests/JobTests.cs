@@ -36,4 +36,28 @@ public class JobTests {
 		Assert.Equal((1, 1, 1, 0), (PlayerPrefs.GetInt("CurrentScore"), PlayerPrefs.GetInt("HighScore"),
 			PlayerPrefs.GetInt("NewHighScore"), PlayerPrefs.GetInt("FireDeath")));
 	}
+
+	[Fact]
+	public void WallHitIgnoresTheMovingBat() {
+		Serve();
+		Run("key d", "wait 0.1");
+		float spin = TheGame.ballSpin;
+		Run("hit WallRight");
+		Assert.Equal(0, TheGame.batSpeed);
+		Assert.Equal(Mathf.Lerp(spin, 0, Time.deltaTime * TheGame.spinFade), TheGame.ballSpin, 5);
+	}
+
+	[Fact]
+	public void NewHighScoreIsReportedToTheLeaderboard() {
+		Assert.Contains("[social] signed in", Boot());
+		Assert.Contains("[social] HighScore: reported 1,", ScoreScreen("wait 1.1"));
+	}
+
+	[Fact]
+	public void BannerShowsLogsClicksAndGoesBeforeTheGame() {
+		Boot();
+		Assert.Equal("[ad] banner shown", Run("wait 0.02").Trim());
+		Assert.Contains("Clicked!", Run("click ad"));
+		Assert.Equal(new[] { "[ad] banner hidden", "[load] SP_01" }, Run("click StartButton", "wait 0.02").Split('\n')[..2]);
+	}
 }

@@ -33,4 +33,10 @@ public static class Play {
 
 	/// <summary>From the menu into the game, a second after the serve.</summary>
 	public static void Serve() { Boot("click StartButton", "wait 1.1"); }
+
+	/// <summary>One goal, then the water: the score screen of a first round scoring 1.</summary>
+	public static string ScoreScreen(params string[] commands) {
+		Serve();
+		return Run("hit Bat", "enter Goal", "wait 0.1", "enter Water", "wait 0.02") + Run(commands);
+	}
 }

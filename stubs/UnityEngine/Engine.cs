@@ -122,6 +122,7 @@ namespace UnityEngine {
 		public static float step = 0.02f;
 		internal static readonly List<GameObject> doomed = new List<GameObject>();
 		internal static int pendingLevel = -1;
+		internal static Action nextFrame;
 		static readonly List<Routine> routines = new List<Routine>();
 		static int frames;
 
@@ -154,6 +155,9 @@ namespace UnityEngine {
 		public static void Frame() {
 			Time.deltaTime = step;
 			Time.time = ++frames * step;
+			Action due = nextFrame;
+			nextFrame = null;
+			if (due != null) due();
 			foreach (MonoBehaviour b in Behaviours()) {
 				if (b.started) continue;
 				b.started = true;
