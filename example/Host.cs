@@ -16,12 +16,12 @@ public static class Host {
 	public static void Boot() {
 		Input.mousePosition = new Vector3(320, 480, 0);
 		Engine.Boot(new (string, Action)[] { ("SP_00", BuildMenu), ("SP_01", BuildGame), ("SP_02", BuildScore) });
-		Engine.Frame();
 	}
 
 	public static void Command(string line) {
 		string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (word.Length == 0) return;
+		Engine.StartPending();
 		GameObject target = word.Length < 2 ? null : Engine.objects.FirstOrDefault(o => o.name == word[1] && o.activeInHierarchy);
 		Collider targetCollider = target == null ? null : target.GetComponent<Collider>();
 		if (word[0] == "wait") {

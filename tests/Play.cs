@@ -9,6 +9,7 @@ using Xunit;
 /// <summary>Plays the host example's commands in this process, as a player would type them.</summary>
 public static class Play {
 	public static string Boot(params string[] commands) {
+		Bat.batTargetX = 0;
 		string output = Do(Host.Boot);
 		return output + Run(commands);
 	}
@@ -30,6 +31,10 @@ public static class Play {
 	}
 
 	public static Game TheGame { get { return Find<Game>("Game"); } }
+
+	public static string[] Played(string name) {
+		return Find<AudioSource>(name).played.Select(c => c.name).ToArray();
+	}
 
 	/// <summary>From the menu into the game, a second after the serve.</summary>
 	public static void Serve() { Boot("click StartButton", "wait 1.1"); }

@@ -158,12 +158,7 @@ namespace UnityEngine {
 			Action due = nextFrame;
 			nextFrame = null;
 			if (due != null) due();
-			foreach (MonoBehaviour b in Behaviours()) {
-				if (b.started) continue;
-				b.started = true;
-				Call(b, "Main");
-				Call(b, "Start");
-			}
+			StartPending();
 			foreach (GameObject go in objects.Where(o => o.activeInHierarchy).ToArray()) {
 				Rigidbody body = go.rigidbody;
 				if (body == null || body.isKinematic) continue;
@@ -183,6 +178,16 @@ namespace UnityEngine {
 			pendingLevel = -1;
 			Load(level);
 			Flush();
+		}
+
+		/// <summary>Main and Start of each behaviour not yet started, as at the top of a frame.</summary>
+		public static void StartPending() {
+			foreach (MonoBehaviour b in Behaviours()) {
+				if (b.started) continue;
+				b.started = true;
+				Call(b, "Main");
+				Call(b, "Start");
+			}
 		}
 
 		static MonoBehaviour[] Behaviours() {
