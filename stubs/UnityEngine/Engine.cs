@@ -165,7 +165,7 @@ namespace UnityEngine {
 				body.velocity = (body.velocity + Physics.gravity * step) * Mathf.Clamp(1 - body.drag * step, 0, 1);
 				go.transform.localPosition = go.transform.localPosition + body.velocity * step;
 			}
-			foreach (MonoBehaviour b in Behaviours()) if (b.started && !b.gameObject.destroyed) Call(b, "Update");
+			foreach (MonoBehaviour b in Behaviours()) if (b.started) Call(b, "Update");
 			foreach (Routine r in routines.ToArray()) {
 				if (Time.time < r.at - 1e-4f) continue;
 				routines.Remove(r);

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 namespace UnityEngine {
 	public static class Social {
 		public static readonly LocalUser localUser = new LocalUser();
-		public static readonly Dictionary<string, long> best = new Dictionary<string, long>();
+		static readonly Dictionary<string, long> best = new Dictionary<string, long>();
 
 		public static void ReportScore(long score, string board, Action<bool> callback) {
 			best[board] = best.TryGetValue(board, out long kept) ? Math.Max(kept, score) : score;
@@ -17,10 +17,7 @@ namespace UnityEngine {
 	}
 
 	public class LocalUser {
-		public bool authenticated;
-
 		public void Authenticate(Action<bool> callback) {
-			authenticated = true;
 			Console.WriteLine("[social] signed in");
 			callback(true);
 		}
