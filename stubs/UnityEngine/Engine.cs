@@ -135,6 +135,8 @@ namespace UnityEngine {
 			doomed.Clear();
 			PlayerPrefs.values.Clear();
 			Input.held.Clear();
+			Input.down.Clear();
+			nextFrame = null;
 			frames = 0;
 			Time.time = 0;
 			Time.deltaTime = step;
