@@ -36,27 +36,24 @@ public class Ball : MonoBehaviour {
 
 		//Restrict ball speed
 		if ( rigidbody.velocity.magnitude > GameX.maxBallSpeed ){
-			 Vector3 tempVel = rigidbody.velocity.normalized ;
-			rigidbody.velocity = tempVel * GameX.maxBallSpeed ;	
+			rigidbody.velocity = rigidbody.velocity.normalized * GameX.maxBallSpeed ;	
 		}
 		// Spin below minSpin is pushed up to minSpin keeping its sign; zero spin has Mathf.Sign 1
 		// and so becomes +minSpin.
-		if( !( Mathf.Abs ( GameX.ballSpin )  >= GameX.minSpin )){
+		if( Mathf.Abs ( GameX.ballSpin ) < GameX.minSpin ){
 			GameX.ballSpin = GameX.minSpin * Mathf.Sign ( GameX.ballSpin )  ;
 		}
 
 		// Negative spin mirrors the spin sprite on X and takes spinColors[0]; zero or positive
 		// takes spinColors[1].
-		if( !( GameX.ballSpin >= 0 ) ){
-			int tempR = -1 ;
+		if( GameX.ballSpin < 0 ){
 			Vector3 tempV3 = spinSprite.transform.localScale ;
-			float temp = tempV3.x = tempR ;
+			tempV3.x = -1 ;
 			spinSprite.transform.localScale = tempV3 ;
 			((UISprite)spinSprite.gameObject.GetComponent(typeof(UISprite))).color = GameX.spinColors[0] ;	
 		}else{
-			int tempR = 1 ;
 			Vector3 tempV3 = spinSprite.transform.localScale ;
-			float temp = tempV3.x = tempR ;
+			tempV3.x = 1 ;
 			spinSprite.transform.localScale = tempV3 ;
 			((UISprite)spinSprite.gameObject.GetComponent(typeof(UISprite))).color = GameX.spinColors[1] ;	
 		}
@@ -65,9 +62,9 @@ public class Ball : MonoBehaviour {
 		float temp2 = (spinSprite.rotation.eulerAngles.z) + (Mathf.Repeat (GameX.ballSpin * 10,360)) ;
 		Quaternion tempQ = spinSprite.rotation ;
 		Vector3 tempV = tempQ.eulerAngles ;
-		float temp3 = tempV.z = temp2 ;
-		Vector3 temp4 = tempQ.eulerAngles = tempV ;
-		Quaternion temp5 = spinSprite.rotation = tempQ ;
+		tempV.z = temp2 ;
+		tempQ.eulerAngles = tempV ;
+		spinSprite.rotation = tempQ ;
 
 		Debug.DrawRay (transform.position, rigidbody.velocity * 0.2f,  Color.yellow);
 		Debug.DrawRay (transform.position, spinForceDir * -GameX.ballSpin ,  Color.red);
@@ -127,10 +124,9 @@ public class Ball : MonoBehaviour {
 
 			if(GameX.bounceCount == 1){
 				GameX.sun.spriteName = Game.SP_Sun ;
-				float tempR = 0 ;
 				// Moves the left pipe to z 0 on the first hit; createBall put it at z -200.
 				Vector3 tempV3 = GameX.pipeLeft.transform.localPosition ;
-				float temp = tempV3.z = tempR ;
+				tempV3.z = 0 ;
 				GameX.pipeLeft.transform.localPosition = tempV3;
 				((UISprite)GetComponent(typeof(UISprite))).color = GameX.ballColors[GameX.bounceCount] ;	
 			}
@@ -151,7 +147,7 @@ public class Ball : MonoBehaviour {
 				// child.
 				Game.fireParticle.Play() ;
 				YtargetForce += 3;
-				if(!(GameX.ballSpin >= 0)){
+				if(GameX.ballSpin < 0){
 					forceX += 3;
 				}
 			}	

@@ -47,7 +47,7 @@ public class Bat : MonoBehaviour {
 		//Calculate bat movement 
 		float newXPos = Mathf.SmoothDamp( transform.position.x, batTargetX , ref batVelX , GameX.batSmoothX  , GameX.batMaxSpeed   );
 		Vector3 TempV = transform.position ;
-		float ReplaceFloat = TempV.x = newXPos;
+		TempV.x = newXPos;
 		transform.position = TempV ;
 	}
 }

@@ -19,8 +19,7 @@ public class TriggerLeftPipe : MonoBehaviour {
 		if (thing.tag == "Ball") {
 			
 		    Vector3 localPos = GameX.pipeLeft.transform.localPosition;
-		    int x = -200;
-		    localPos.z = x;
+		    localPos.z = -200;
 		    GameX.pipeLeft.transform.localPosition = localPos;
 			
 		    GameX.ballRespawn(GameX.ball);
