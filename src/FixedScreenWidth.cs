@@ -9,6 +9,6 @@ public class FixedScreenWidth : MonoBehaviour {
 
 		// Orthographic size is half the view height, so width in world units is 2*h/(w*m)*(w/h) =
 		// 2/m; with m 0.5 the view is 4 units wide on any aspect.
-		Camera.main.orthographicSize = (float) Camera.main.pixelHeight / ( Camera.main.pixelWidth * widthMultiplier);
+		Camera.main.orthographicSize = Camera.main.pixelHeight / ( Camera.main.pixelWidth * widthMultiplier);
 	}	
 }
