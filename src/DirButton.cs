@@ -52,8 +52,8 @@ public class DirButton : MonoBehaviour {
 		
 	}
 	
-	public void OnPress(bool P){		
-		if(P) pressed = true;
+	public void OnPress(bool isPressed){		
+		if(isPressed) pressed = true;
 		else pressed = false;
 	}
 
