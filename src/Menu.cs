@@ -4,9 +4,9 @@ public class Menu : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Captured once when the component is created, so it uses the mouse position at that moment.
+	/// Captured once when Main runs, so it uses the mouse position at that moment.
 	/// </summary>
-	public Ray ray = Camera.main.ScreenPointToRay ( Input.mousePosition ) ;
+	public Ray ray ;
 	
 	
 	
@@ -21,6 +21,7 @@ public class Menu : MonoBehaviour {
 	
 	public void  Main ()
 	{
+		ray = Camera.main.ScreenPointToRay ( Input.mousePosition ) ;
 		// Only hits within 100 units count.
 		if (Physics.Raycast ( ray, 100 ) ) {
 			print ( "Hit something" );

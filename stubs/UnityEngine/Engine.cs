@@ -39,7 +39,9 @@ namespace UnityEngine {
 		}
 
 		public T AddComponent<T>() where T : Component {
-			T c = (T)Activator.CreateInstance(typeof(T));
+			Engine.constructing = true;
+			T c;
+			try { c = (T)Activator.CreateInstance(typeof(T)); } finally { Engine.constructing = false; }
 			c.gameObject = this;
 			components.Add(c);
 			return c;
@@ -122,6 +124,8 @@ namespace UnityEngine {
 		public static float step = 0.02f;
 		internal static readonly List<GameObject> doomed = new List<GameObject>();
 		internal static int pendingLevel = -1;
+		/// <summary>True while a component's constructor and field initializers run, where Unity refuses engine calls.</summary>
+		internal static bool constructing;
 		internal static Action nextFrame;
 		static readonly List<Routine> routines = new List<Routine>();
 		static int frames;

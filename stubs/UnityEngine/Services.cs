@@ -133,7 +133,10 @@ namespace UnityEngine {
 		public int pixelWidth = 640, pixelHeight = 960;
 
 		public static Camera main {
-			get { return GameObject.FindGameObjectsWithTag("MainCamera").Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled); }
+			get {
+				if (Engine.constructing) throw new InvalidOperationException("Camera.main cannot be called from a constructor or field initializer; call it in Awake or Start");
+				return GameObject.FindGameObjectsWithTag("MainCamera").Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
+			}
 		}
 
 		public Ray ScreenPointToRay(Vector3 p) {
