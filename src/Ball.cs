@@ -80,10 +80,10 @@ public class Ball : MonoBehaviour {
 
 	public void  OnCollisionStay ( Collision collision  )
 	{
-		ApplyBallForce (collision ) ;
+		ApplyBallForce (collision, false ) ;
 	}
 
-	public void  ApplyBallForce ( Collision collision  )
+	public void  ApplyBallForce ( Collision collision, bool newContact = true  )
 	{
 
         if (collision.gameObject.tag=="Wall") {
@@ -116,11 +116,11 @@ public class Ball : MonoBehaviour {
 		//Lerp the spin down
 		GameX.ballSpin = Mathf.Lerp ( GameX.ballSpin, 0, Time.deltaTime * GameX.spinFade ) ;
 
-		//count bounces on the bat
+		//count bounces on the bat, once a contact: a stay step of the same contact counts nothing
 		if ( collision.gameObject.tag == "Bat" ){
 			// Clamped to 5, so bounceCount 5 is the game-over state and the counter never passes
 			// it.
-			GameX.bounceCount = Mathf.Clamp(GameX.bounceCount+1,0,5) ;
+			if (newContact) GameX.bounceCount = Mathf.Clamp(GameX.bounceCount+1,0,5) ;
 
 			if(GameX.bounceCount == 1){
 				GameX.sun.spriteName = Game.SP_Sun ;

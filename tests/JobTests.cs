@@ -83,6 +83,7 @@ public class JobTests {
 			Assert.Equal((hit, suns[hit - 1], TheGame.ballColors[hit % 4]), (TheGame.bounceCount, TheGame.sun.spriteName, ball.color));
 			Assert.True(TheGame.ball.rigidbody.velocity.y > rise);
 			if (hit == 1) Assert.Equal(Mathf.Lerp(spin + 0.04f, 0, 0.02f), TheGame.ballSpin, 5);
+			TheGame.ball.SendMessage("OnCollisionStay", new Collision { gameObject = GameObject.FindWithTag("Bat") });
 		}
 		Assert.Equal(0, TheGame.pipeLeft.transform.localPosition.z);
 		Assert.Equal("SP_Fire_Ball", ball.spriteName);
